@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Level2 : MonoBehaviour
+{
+    private void OnEnable()
+    {
+        // Adds one on each enable while the stored value is 4 or less, so it stops at 5. A missing
+        // key reads as 0.
+        if (PlayerPrefs.GetInt("level2") <= 4)
+        {
+            this.currentLevel = PlayerPrefs.GetInt("level2");
+            PlayerPrefs.SetInt("level2", this.currentLevel + 1);
+        }
+        Debug.Log("PP: " + PlayerPrefs.GetInt("level2"));
+    }
+
+    private void OnDisable()
+    {
+    }
+
+    private int currentLevel;
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class labs : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+          
+
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+
+
+    }
+
+
+
+
+}
