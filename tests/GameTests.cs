@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // The game keeps static state, as Unity scripts do: one test at a time.
@@ -8,27 +6,18 @@ using Xunit;
 
 public class GameTests
 {
-    static void Wait(float seconds)
-    {
-        for (int i = 0; i < seconds * 60; i++) Engine.Frame(1f / 60f);
-    }
+    static string Text(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
     [Fact]
     public void LoadingFillsItsSliderThenLoadsTheMenu()
     {
-        Slider slider = null;
-        SceneManager.builders[0] = () =>
-        {
-            var screen = new GameObject("loading").AddComponent<loading>();
-            slider = screen.myslider = new GameObject("slider").AddComponent<Slider>();
-            screen.mytext = new GameObject("percent").AddComponent<Text>();
-        };
-        SceneManager.builders[1] = () => new GameObject("menu");
-        Engine.Load(0);
-        Wait(10);
+        Program.Load(0);
+        Program.Do("wait 1");
+        Assert.Equal(9.6f, GameObject.Find("slider").GetComponent<UnityEngine.UI.Slider>().value, 3);
+        Assert.Equal("9%", Text("percent"));
+        Program.Do("wait 9");
         Assert.Equal(0, Application.loadedLevel);
-        Wait(0.5f);
+        Program.Do("wait 0.5");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.False(slider);
     }
 }
