@@ -53,7 +53,7 @@ public static class Program
             case null:
                 return "";
             case "wait":
-                for (int i = 0; i < Number(arg) * 60; i++) Engine.Frame(1f / 60f);
+                for (int i = 0; i < Math.Round(Number(arg) * 60); i++) Engine.Frame(1f / 60f);
                 return "";
             case "key":
                 Engine.Press(Enum.Parse<KeyCode>(arg));
