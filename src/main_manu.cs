@@ -32,7 +32,7 @@ public class main_manu : MonoBehaviour
     public GameObject jimmy_mode;
     public GameObject mical_mode;
     /// <summary>
-    /// Record which level buttons were pressed; none of them are ever cleared.
+    /// Record which level button was pressed; backmodes clears them.
     /// </summary>
     bool OneBool, TwoBool, threebool, fourbool, fivebool;
     /// <summary>
@@ -135,6 +135,7 @@ public class main_manu : MonoBehaviour
 
     public void backmodes()
     {
+        OneBool = TwoBool = threebool = fourbool = fivebool = false;
         makm_mode.SetActive(false);
         mcac_mode.SetActive(false);
         jone_mode.SetActive(false);
@@ -212,8 +213,7 @@ public class main_manu : MonoBehaviour
             Application.LoadLevel(2);
             levelNo = 1;
         }
-        // Every pressed level flag that is set runs its load, so the last one called wins; the
-        // flags are never cleared.
+        // Only the last level pressed has its flag set, since backmodes clears them.
         if (TwoBool)
         {
             Application.LoadLevel(3);
