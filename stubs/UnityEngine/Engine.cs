@@ -70,11 +70,7 @@ namespace UnityEngine
                 return;
             }
             foreach (var go in objects.ToArray())
-                if (go.transform.parent == null)
-                {
-                    if (go.activeSelf) Switch(go, false);
-                    Drop(go);
-                }
+                if (go.transform.parent == null) Destroy(go);
             routines.Clear();
             timers.Clear();
             Application.loadedLevel = index;
