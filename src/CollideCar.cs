@@ -27,22 +27,22 @@ public class CollideCar : MonoBehaviour
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 2000000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed > 10f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 25f)
+            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 10f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 25f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 300000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed > 25f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 35f)
+            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 25f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 35f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 200000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed > 35f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 50f)
+            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 35f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 50f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 100000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed > 50f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 60f)
+            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 50f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 60f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 70000f);
                 return;
