@@ -18,7 +18,7 @@ public class main_manu : MonoBehaviour
     /// <summary>
     /// True while the sound is muted.
     /// </summary>
-    bool awaaz;
+    bool muted;
     public GameObject selection;
     public bool quitbool;
     public GameObject quitshow;
@@ -34,7 +34,7 @@ public class main_manu : MonoBehaviour
     /// <summary>
     /// Record which level button was pressed; backmodes clears them.
     /// </summary>
-    bool OneBool, TwoBool, threebool, fourbool, fivebool;
+    bool level1Pressed, level2Pressed, level3Pressed, level4Pressed, level5Pressed;
     /// <summary>
     /// Difficulty as a lap count: 1 easy, 2 medium, 3 hard. Race speed and finish checks all read
     /// it.
@@ -52,7 +52,7 @@ public class main_manu : MonoBehaviour
         }
         if (AudioListener.volume == 0)
         {
-            awaaz = true;
+            muted = true;
             sound_btn.GetComponent<Image>().sprite = sound_img[1];
         }
 
@@ -102,18 +102,18 @@ public class main_manu : MonoBehaviour
     /// </summary>
     public void Sound()
     {
-        if (!awaaz)
+        if (!muted)
         {
             sound_btn.GetComponent<Image>().sprite = sound_img[1];
             AudioListener.volume = 0;
-            awaaz = true;
+            muted = true;
         }
 
         else 
         {
             sound_btn.GetComponent<Image>().sprite = sound_img[0];
             AudioListener.volume = 1;
-            awaaz = false;
+            muted = false;
         }
     }
 
@@ -135,7 +135,7 @@ public class main_manu : MonoBehaviour
 
     public void backmodes()
     {
-        OneBool = TwoBool = threebool = fourbool = fivebool = false;
+        level1Pressed = level2Pressed = level3Pressed = level4Pressed = level5Pressed = false;
         makm_mode.SetActive(false);
         mcac_mode.SetActive(false);
         jone_mode.SetActive(false);
@@ -155,7 +155,7 @@ public class main_manu : MonoBehaviour
     }
     public void level_1()
     {
-        OneBool = true;
+        level1Pressed = true;
         selection.SetActive(false);
         makm_mode.SetActive(true);
         levelNo = 1;
@@ -163,7 +163,7 @@ public class main_manu : MonoBehaviour
     }
     public void level_2()
     {
-        TwoBool = true;
+        level2Pressed = true;
         selection.SetActive(false);
         mcac_mode.SetActive(true);
         levelNo = 2;
@@ -171,14 +171,14 @@ public class main_manu : MonoBehaviour
     }
     public void level_3()
     {
-        threebool = true;
+        level3Pressed = true;
         selection.SetActive(false);
         jone_mode.SetActive(true);
         levelNo = 3;
     }
     public void level_4()
     {
-        fourbool = true;
+        level4Pressed = true;
         selection.SetActive(false);
         jimmy_mode.SetActive(true);
         levelNo = 4;
@@ -186,7 +186,7 @@ public class main_manu : MonoBehaviour
     }
     public void level_5()
     {
-        fivebool = true;
+        level5Pressed = true;
         selection.SetActive(false);
         mical_mode.SetActive(true);
         levelNo = 5;
@@ -208,28 +208,28 @@ public class main_manu : MonoBehaviour
         loading.SetActive(true);
 
         // Scene index is levelNo + 1, so levels 1 to 5 load scenes 2 to 6.
-        if (OneBool)
+        if (level1Pressed)
         {
             Application.LoadLevel(2);
             levelNo = 1;
         }
         // Only the last level pressed has its flag set, since backmodes clears them.
-        if (TwoBool)
+        if (level2Pressed)
         {
             Application.LoadLevel(3);
             levelNo = 2;
         }
-        if (threebool)
+        if (level3Pressed)
         {
             Application.LoadLevel(4);
             levelNo = 3;
         }
-        if (fourbool)
+        if (level4Pressed)
         {
             Application.LoadLevel(5);
             levelNo = 4;
         }
-        if (fivebool)
+        if (level5Pressed)
         {
             Application.LoadLevel(6);
             levelNo = 5;
@@ -252,28 +252,28 @@ public class main_manu : MonoBehaviour
         mical_mode.SetActive(false);
         loading.SetActive(true);
 
-        if (OneBool)
+        if (level1Pressed)
         {
             Application.LoadLevel(2);
             levelNo = 1;
         }
-        if (TwoBool)
+        if (level2Pressed)
         {
             Application.LoadLevel(3);
             levelNo = 2;
         }
-        if (threebool)
+        if (level3Pressed)
         {
             Application.LoadLevel(4);
             levelNo = 3;
         }
-        if (fourbool)
+        if (level4Pressed)
         {
             Application.LoadLevel(5);
             levelNo = 4;
         }
 
-        if (fivebool)
+        if (level5Pressed)
         {
             Application.LoadLevel(6);
             levelNo = 5;
@@ -299,27 +299,27 @@ public class main_manu : MonoBehaviour
         mical_mode.SetActive(false);
         loading.SetActive(true);
 
-        if (OneBool)
+        if (level1Pressed)
         {
             Application.LoadLevel(2);
             levelNo = 1;
         }
-        if (TwoBool)
+        if (level2Pressed)
         {
             Application.LoadLevel(3);
             levelNo = 2;
         }
-        if (threebool)
+        if (level3Pressed)
         {
             Application.LoadLevel(4);
             levelNo = 3;
         }
-        if (fourbool)
+        if (level4Pressed)
         {
             Application.LoadLevel(5);
             levelNo = 4;
         }
-        if (fivebool)
+        if (level5Pressed)
         {
             Application.LoadLevel(6);
             levelNo = 5;
