@@ -8,7 +8,7 @@ public class PlayerScript : MonoBehaviour
     /// <summary>
     /// Lap count shared by every script; main_manu.LapSystem laps are needed to finish.
     /// </summary>
-    public static int Labs;
+    public static int Laps;
     public GameObject level_complete;
     public GameObject FutureLevels;
     public GameObject stopcube, compCube;
@@ -16,7 +16,7 @@ public class PlayerScript : MonoBehaviour
 
     void Start()
     {
-        Labs = 0;
+        Laps = 0;
         // Records the lap target for this race so Next can tell whether the hardest difficulty was
         // just played.
         gameplay.GamePlayLapNo = main_manu.LapSystem;
@@ -25,7 +25,7 @@ public class PlayerScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        mylaps.text = Labs.ToString() + "/" + main_manu.LapSystem.ToString();
+        mylaps.text = Laps.ToString() + "/" + main_manu.LapSystem.ToString();
     }
 
     void OnTriggerEnter(Collider col)
@@ -34,18 +34,18 @@ public class PlayerScript : MonoBehaviour
         // seconds so one crossing is not counted twice.
         if (col.gameObject.tag == "complete")
         {
-            Labs++;
-            Debug.Log("laps = " + Labs);
+            Laps++;
+            Debug.Log("laps = " + Laps);
 
-            if (main_manu.LapSystem == 1 && Labs == 1)
+            if (main_manu.LapSystem == 1 && Laps == 1)
             {
                 StartCoroutine(LoadComplete());
             }
-            else if (main_manu.LapSystem == 2 && Labs == 2)
+            else if (main_manu.LapSystem == 2 && Laps == 2)
             {
                 StartCoroutine(LoadComplete());
             }
-            else if (main_manu.LapSystem == 3 && Labs == 3)
+            else if (main_manu.LapSystem == 3 && Laps == 3)
             {
                 // On the third lap target the value is kept in GamePlayLapNo before LapSystem is
                 // reset to 1 for the next level.

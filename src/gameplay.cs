@@ -88,7 +88,7 @@ public class gameplay : MonoBehaviour
     public void Next()
     {
         // The static lap count survives scene loads, so it is cleared here.
-        PlayerScript.Labs = 0;
+        PlayerScript.Laps = 0;
 
         if (main_manu.levelNo == 1)
         {
