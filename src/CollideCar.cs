@@ -15,34 +15,34 @@ public class CollideCar : MonoBehaviour
     /// slower the other car, the harder the push: 2,000,000 below 10, down to 30,000 at 60 and
     /// above.
     /// </summary>
-    public void OnCollisionEnter(Collision force)
+    public void OnCollisionEnter(Collision collision)
     {
         // Anything tagged Force needs a RCCCarControllerV2, since its speed is read below.
-        if (force.gameObject.tag == "Force")
+        if (collision.gameObject.tag == "Force")
         {
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed < 10f)
+            if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 10f)
             {
                 // AddForce uses the default Force mode, so the same value moves a heavier car
                 // less.
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 2000000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 10f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 25f)
+            if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 10f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 25f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 300000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 25f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 35f)
+            if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 25f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 35f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 200000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 35f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 50f)
+            if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 35f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 50f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 100000f);
                 return;
             }
-            if (force.gameObject.GetComponent<RCCCarControllerV2>().speed >= 50f && force.gameObject.GetComponent<RCCCarControllerV2>().speed < 60f)
+            if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 50f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 60f)
             {
                 base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 70000f);
                 return;
