@@ -24,30 +24,30 @@ public class CollideCar : MonoBehaviour
             {
                 // AddForce uses the default Force mode, so the same value moves a heavier car
                 // less.
-                base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 2000000f);
+                GetComponent<Rigidbody>().AddForce(-transform.forward * 2000000f);
                 return;
             }
             if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 10f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 25f)
             {
-                base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 300000f);
+                GetComponent<Rigidbody>().AddForce(-transform.forward * 300000f);
                 return;
             }
             if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 25f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 35f)
             {
-                base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 200000f);
+                GetComponent<Rigidbody>().AddForce(-transform.forward * 200000f);
                 return;
             }
             if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 35f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 50f)
             {
-                base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 100000f);
+                GetComponent<Rigidbody>().AddForce(-transform.forward * 100000f);
                 return;
             }
             if (collision.gameObject.GetComponent<RCCCarControllerV2>().speed >= 50f && collision.gameObject.GetComponent<RCCCarControllerV2>().speed < 60f)
             {
-                base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 70000f);
+                GetComponent<Rigidbody>().AddForce(-transform.forward * 70000f);
                 return;
             }
-            base.GetComponent<Rigidbody>().AddForce(-base.transform.forward * 30000f);
+            GetComponent<Rigidbody>().AddForce(-transform.forward * 30000f);
         }
     }
 }

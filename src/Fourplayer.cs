@@ -13,9 +13,9 @@ public class Fourplayer : MonoBehaviour
 
     private void Start()
     {
-        base.GetComponent<RCCCarControllerV2>().mobileController = true;
+        GetComponent<RCCCarControllerV2>().mobileController = true;
         Fourplayer.is_start = true;
-        base.StartCoroutine(this.loadCount());
+        StartCoroutine(this.loadCount());
     }
 
     private void Update()
@@ -49,7 +49,7 @@ public class Fourplayer : MonoBehaviour
         yield return new WaitForSeconds(1f);
         this.Go.SetActive(false);
         this.opponentcar.GetComponent<RCCAICarController>().enabled = true;
-        base.GetComponent<RCCCarControllerV2>().mobileController = true;
+        GetComponent<RCCCarControllerV2>().mobileController = true;
         // Cleared last, after the opponent is enabled, so the brake hold ends once the opponent
         // drives.
         Fourplayer.is_start = false;

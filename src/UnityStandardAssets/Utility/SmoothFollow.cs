@@ -35,18 +35,18 @@ namespace UnityStandardAssets.Utility
 			}
 			float targetAngle = this.target.eulerAngles.y;
 			float targetHeight = this.target.position.y + this.height;
-			float currentAngle = base.transform.eulerAngles.y;
-			float currentHeight = base.transform.position.y;
+			float currentAngle = transform.eulerAngles.y;
+			float currentHeight = transform.position.y;
 			// Each frame closes damping * deltaTime of the gap, e.g. damping 2 at 0.02 s closes
 			// 4%.
 			currentAngle = Mathf.LerpAngle(currentAngle, targetAngle, this.rotationDamping * Time.deltaTime);
 			currentHeight = Mathf.Lerp(currentHeight, targetHeight, this.heightDamping * Time.deltaTime);
 			Quaternion rotation = Quaternion.Euler(0f, currentAngle, 0f);
-			base.transform.position = this.target.position;
-			base.transform.position -= rotation * Vector3.forward * this.distance;
+			transform.position = this.target.position;
+			transform.position -= rotation * Vector3.forward * this.distance;
 			// Only Y takes the damped height; X and Z keep the offset above.
-			base.transform.position = new Vector3(base.transform.position.x, currentHeight, base.transform.position.z);
-			base.transform.LookAt(this.target);
+			transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
+			transform.LookAt(this.target);
 		}
 	}
 }
