@@ -20,7 +20,7 @@ namespace UnityStandardAssets.Utility
 		{
 			public GameObject target;
 
-			public TimedObjectActivator.Action action;
+			public Action action;
 
 			public float delay;
 		}
@@ -28,10 +28,10 @@ namespace UnityStandardAssets.Utility
 		[Serializable]
 		public class Entries
 		{
-			public TimedObjectActivator.Entry[] entries;
+			public Entry[] entries;
 		}
 
-		public TimedObjectActivator.Entries entries = new TimedObjectActivator.Entries();
+		public Entries entries = new Entries();
 
 		/// <summary>
 		/// All entries start together here, so each delay counts from Awake, not from the entry
@@ -39,44 +39,42 @@ namespace UnityStandardAssets.Utility
 		/// </summary>
 		private void Awake()
 		{
-			TimedObjectActivator.Entry[] entryArray = this.entries.entries;
-			for (int i = 0; i < entryArray.Length; i++)
+			foreach (Entry entry in this.entries.entries)
 			{
-				TimedObjectActivator.Entry entry = entryArray[i];
 				switch (entry.action)
 				{
-				case TimedObjectActivator.Action.Activate:
-					base.StartCoroutine(this.Activate(entry));
+				case Action.Activate:
+					StartCoroutine(this.Activate(entry));
 					break;
-				case TimedObjectActivator.Action.Deactivate:
-					base.StartCoroutine(this.Deactivate(entry));
+				case Action.Deactivate:
+					StartCoroutine(this.Deactivate(entry));
 					break;
-				case TimedObjectActivator.Action.Destroy:
+				case Action.Destroy:
 					// The engine schedules this destroy itself, so it needs no coroutine and still
 					// fires if this object is deactivated.
-					UnityEngine.Object.Destroy(entry.target, entry.delay);
+					Destroy(entry.target, entry.delay);
 					break;
-				case TimedObjectActivator.Action.ReloadLevel:
-					base.StartCoroutine(this.ReloadLevel(entry));
+				case Action.ReloadLevel:
+					StartCoroutine(this.ReloadLevel(entry));
 					break;
 				}
 			}
 		}
 
-		private IEnumerator Activate(TimedObjectActivator.Entry entry)
+		private IEnumerator Activate(Entry entry)
 		{
             // WaitForSeconds uses scaled time, so a Time.timeScale of 0 holds the action back.
             yield return new WaitForSeconds(entry.delay);
             entry.target.SetActive(true);
 		}
 
-		private IEnumerator Deactivate(TimedObjectActivator.Entry entry)
+		private IEnumerator Deactivate(Entry entry)
 		{
             yield return new WaitForSeconds(entry.delay);
             entry.target.SetActive(false);
 		}
 
-		private IEnumerator ReloadLevel(TimedObjectActivator.Entry entry)
+		private IEnumerator ReloadLevel(Entry entry)
 		{
             yield return new WaitForSeconds(entry.delay);
             // Reloads the scene now loaded, which restarts this component and its timers.

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace UnityStandardAssets.Utility
@@ -15,7 +14,7 @@ namespace UnityStandardAssets.Utility
 		{
 			// The timeout counts from Awake; DestroyNow is called by name, so renaming it breaks
 			// the call.
-			base.Invoke("DestroyNow", this.m_TimeOut);
+			Invoke("DestroyNow", this.m_TimeOut);
 		}
 
 		private void DestroyNow()
@@ -23,9 +22,9 @@ namespace UnityStandardAssets.Utility
 			if (this.m_DetachChildren)
 			{
 				// Detached children outlive the destroy.
-				base.transform.DetachChildren();
+				transform.DetachChildren();
 			}
-			UnityEngine.Object.DestroyObject(base.gameObject);
+			DestroyObject(gameObject);
 		}
 	}
 }
