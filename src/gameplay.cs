@@ -9,7 +9,7 @@ public class gameplay : MonoBehaviour
     public static int GamePlayLapNo;
     static int E, M = 2, H = 3;
 
-    //For Lavel lock
+    //For Level lock
     public static int l1,l2,l3,l4,l5;
     
     // Use this for initialization
@@ -25,12 +25,11 @@ public class gameplay : MonoBehaviour
         }
       
         // Every level flag is set to 1 each time the scene starts.
-        int z=1;
-        l5=z;
-        l4=z;
-        l3=z;
-        l2=z;
-        l1=z;
+        l5=1;
+        l4=1;
+        l3=1;
+        l2=1;
+        l1=1;
 
         // Resets time because the win, fail and pause screens leave it at 0 when the scene
         // changes.
@@ -47,7 +46,7 @@ public class gameplay : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        print("iner Lap" + main_manu.LapSystem + "" + GamePlayLapNo);
+        print("iner Lap" + main_manu.LapSystem + GamePlayLapNo);
         print("Level No: " + main_manu.levelNo);
     }
 
