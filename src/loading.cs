@@ -9,7 +9,7 @@ public class loading : MonoBehaviour
 
     public Slider myslider;
     public Text mytext;
-    int per;
+    int percent;
     // Use this for initialization
     void Start()
     {
@@ -31,14 +31,14 @@ public class loading : MonoBehaviour
 
         // With a 0 to 100 slider this takes about 625 frames, roughly 10 seconds at 60 fps.
         myslider.value += 0.16f;
-        per = (int)myslider.value;
-        if (per >= 100)
+        percent = (int)myslider.value;
+        if (percent >= 100)
         {
             
             
-            // Runs every frame while per is 100 or more, until the scene changes.
+            // Runs every frame while percent is 100 or more, until the scene changes.
             Application.LoadLevel(1);
         }
-        mytext.text = per.ToString() + "%";
+        mytext.text = percent.ToString() + "%";
     }
 }
