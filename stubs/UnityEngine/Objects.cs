@@ -79,7 +79,7 @@ namespace UnityEngine
     {
         public Vector3 position;
         Vector3 angles;
-        Transform up;
+        Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 eulerAngles
@@ -92,12 +92,12 @@ namespace UnityEngine
 
         public Transform parent
         {
-            get => up;
+            get => parentTransform;
             set
             {
-                up?.children.Remove(this);
-                up = value;
-                up?.children.Add(this);
+                parentTransform?.children.Remove(this);
+                parentTransform = value;
+                parentTransform?.children.Add(this);
             }
         }
 
